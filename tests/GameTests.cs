@@ -1,0 +1,113 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// The jobs of shared/design.md, through the example's scenes. The engine's state is shared, so they
+// all stay in this one class, each from a fresh start.
+public class GameTests {
+	static void Run (SystemLanguage language, params string[] commands) {
+		Program.Begin (language);
+		Do (commands);
+	}
+	static void Race (SystemLanguage language, params string[] commands) {
+		Run (language, "send Buttons Play", "wait 1", "send Camera GameStart");
+		Do (commands);
+	}
+	static void Do (params string[] commands) {
+		foreach (string command in commands) Program.Command (command);
+	}
+	static int Count (string part) { return Debug.records.FindAll (delegate (string r) { return r.Contains (part); }).Count; }
+	static Player Car () { return GameObject.Find ("Car").GetComponent<Player> (); }
+	static Text Text (string name) { return GameObject.Find (name).GetComponent<Text> (); }
+
+	[Fact]
+	public void StartActivatesAndKeepsGameFeatAndNendIconOnlyOnJapanese () {
+		Run (SystemLanguage.Japanese, "send Buttons Play", "wait 1");
+		Assert.Equal (1, Count ("activateGF(com.unity3d.player.UnityPlayer.currentActivity, False, True, True)"));
+		Assert.NotNull (GameObject.Find ("GameFeat"));
+		Assert.NotNull (GameObject.Find ("NendIcon"));
+		Run (SystemLanguage.English);
+		Assert.Equal (0, Count ("activateGF"));
+		Assert.Null (GameObject.Find ("GameFeat"));
+		Assert.Null (GameObject.Find ("NendIcon"));
+	}
+
+	[Fact]
+	public void PlayLoadsTheRaceOnTheNextFrame () {
+		Run (SystemLanguage.English, "send Buttons Play");
+		Assert.Equal (0, Application.loadedLevel);
+		Do ("wait 1");
+		Assert.Equal (1, Application.loadedLevel);
+		Assert.Null (GameObject.Find ("Buttons"));
+		Assert.NotNull (GameObject.Find ("Car"));
+	}
+
+	[Fact]
+	public void GameStartStartsTheClockThatTheHudShows () {
+		Program.Begin (SystemLanguage.English);
+		PlayerPrefs.SetInt ("NO0", 61000);
+		Do ("send Buttons Play", "wait 1", "wait 32");
+		Assert.Equal ("TIME 00：00：00\nBEST 01：01：00", Text ("HUD").text);
+		Assert.Equal (384f, Car ().transform.position.z);
+		Do ("send Camera GameStart", "wait 48");
+		Assert.Equal ("TIME: 00：01：50\nBEST: 01：01：00", Text ("HUD").text);
+	}
+
+	[Fact]
+	public void TimeFormatShowsMinutesSecondsAndHundredths () {
+		Assert.Equal ("01：23：45", GameManager.TimeFormat (83456));
+	}
+
+	[Fact]
+	public void SpeedEasesUpToMaxspeedAndAHeldTouchSteersByItsHalf () {
+		Race (SystemLanguage.English, "wait 32");
+		Assert.Equal (9f, Car ().speed);
+		Do ("wait 48");
+		Assert.InRange (Car ().speed, 19.7f, 20.3f);
+		Do ("left 1");
+		Assert.True (Car ().transform.rotation == Quaternion.identity);
+		Do ("left 10");
+		Assert.True (Car ().transform.forward.x < 0);
+		Do ("right 20");
+		Assert.True (Car ().transform.forward.x > 0);
+	}
+
+	[Fact]
+	public void CameraTurnsTowardTheCarAndFollowsBehindAndAboveIt () {
+		Run (SystemLanguage.English, "send Buttons Play", "wait 32");
+		Transform camera = GameObject.Find ("Camera").transform;
+		Assert.True (camera.position == new Vector3 (269f, 1.2f, 381f));
+		Do ("send Camera GameStart", "right 20", "wait 40");
+		Transform car = Car ().transform;
+		Assert.InRange (Square (car.position - car.forward * 4 + car.up * 2 - camera.position), 0f, 1f);
+		Assert.InRange (Square (camera.position + camera.forward * 4.5f - car.position), 0f, 1f);
+	}
+	static float Square (Vector3 v) { return v.x * v.x + v.y * v.y + v.z * v.z; }
+
+	[Fact]
+	public void WheelsSpinOnlyWhileTheCarMovesForward () {
+		Run (SystemLanguage.English, "send Buttons Play", "wait 10");
+		Transform wheel = GameObject.Find ("WheelL").transform;
+		Assert.True (wheel.rotation == Quaternion.identity);
+		Do ("send Camera GameStart", "wait 10");
+		Assert.True (wheel.rotation != Quaternion.identity);
+	}
+
+	[Fact]
+	public void GoalShowsTheResultKeepsTheFasterBestAndPostsTheStoredOne () {
+		foreach (int stored in new int[] { 0, 999999, 1 }) {
+			Program.Begin (SystemLanguage.English);
+			if (stored > 0) PlayerPrefs.SetInt ("NO0", stored);
+			Do ("send Buttons Play", "wait 1", "send Camera GameStart", "wait 300");
+			int best = stored == 1 ? 1 : 3406;
+			Assert.Equal (best, PlayerPrefs.GetInt ("NO0"));
+			Assert.Equal (1, Count ("sendScore([TimeAtackRacing01], [" + best + "])"));
+			Assert.Equal ("TIME: 00：03：40\nBEST: " + GameManager.TimeFormat (best), Text ("ResultCanvas").text);
+			Assert.False (Text ("HUD").enabled);
+			Assert.Equal (1, Count ("AdMobManager.show()"));
+		}
+		Race (SystemLanguage.Japanese, "wait 300");
+		Assert.Equal (1, Count ("NendAdIcon.Resume()"));
+		Assert.Equal (1, Count ("NendAdIcon.Show()"));
+	}
+}
