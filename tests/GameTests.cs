@@ -110,4 +110,48 @@ public class GameTests {
 		Assert.Equal (1, Count ("NendAdIcon.Resume()"));
 		Assert.Equal (1, Count ("NendAdIcon.Show()"));
 	}
+
+	[Fact]
+	public void ACoinSpinsOnlyWhenSeenAndTheCarTakesItForASecondOff () {
+		Run (SystemLanguage.English, "send Buttons Play", "wait 1");
+		Transform camera = GameObject.Find ("Camera").transform;
+		Transform coin = GameObject.Find ("Coin1").transform;
+		Assert.True (coin.rotation == Quaternion.identity);
+		Do ("wait 1");
+		Assert.True (coin.rotation != Quaternion.identity);
+		camera.rotation = Quaternion.Euler (0, 180, 0);
+		Do ("wait 1");
+		Quaternion unseen = coin.rotation;
+		Do ("wait 10");
+		Assert.True (coin.rotation == unseen);
+		camera.rotation = Quaternion.identity;
+		Do ("send Camera GameStart", "wait 70");
+		Assert.Equal (1, Count ("PlayClipAtPoint(coin, (269.00, 0.40, 400.00))"));
+		Assert.Null (GameObject.Find ("Coin1"));
+		Assert.Equal ("TIME: 00：01：18\nBEST: 00：00：00", Text ("HUD").text);
+	}
+
+	[Fact]
+	public void PowerUpAddsPowupThatEasesBackAndGoes () {
+		Race (SystemLanguage.English, "wait 98");
+		Assert.InRange (Car ().speed, 19.7f, 20.3f);
+		Do ("wait 1");
+		Assert.InRange (Car ().speed, 29.7f, 30.3f);
+		Assert.Equal (1, Count ("PlayClipAtPoint(pow"));
+		Assert.Null (GameObject.Find ("Pow"));
+		Do ("wait 32");
+		Assert.InRange (Car ().speed, 24.7f, 25.3f);
+	}
+
+	[Fact]
+	public void AWallHoldsTheCarAtMinusThreeWhileItStaysAndTheWheelsStop () {
+		Race (SystemLanguage.English, "wait 110", "right 10", "wait 28");
+		Assert.Equal (1, Count ("PlayClipAtPoint(wall"));
+		Assert.Equal (-3f, Car ().speed);
+		Quaternion wheel = GameObject.Find ("WheelL").transform.rotation;
+		Do ("wait 4");
+		Assert.Equal (-3f, Car ().speed);
+		Assert.True (GameObject.Find ("WheelL").transform.rotation == wheel);
+		Assert.Equal (1, Count ("PlayClipAtPoint(wall"));
+	}
 }
