@@ -154,4 +154,70 @@ public class GameTests {
 		Assert.True (GameObject.Find ("WheelL").transform.rotation == wheel);
 		Assert.Equal (1, Count ("PlayClipAtPoint(wall"));
 	}
+
+	[Fact]
+	public void MoreGamesShowsGameFeatOnJapaneseAndChartboostOtherwise () {
+		Run (SystemLanguage.Japanese, "send Buttons MoreGames");
+		Assert.Equal (1, Count ("GameFeatAppController.show("));
+		Assert.Equal (0, Count ("Chartboost"));
+		Run (SystemLanguage.English, "send Buttons MoreGames");
+		Assert.Equal (1, Count ("Chartboost.showMoreApps(Default)"));
+		Assert.Equal (0, Count ("GameFeatAppController"));
+	}
+
+	[Fact]
+	public void RankingShowsTheBoard () {
+		Run (SystemLanguage.English, "send Buttons Ranking");
+		Assert.Equal (1, Count ("GFRankingController.show(com.unity3d.player.UnityPlayer.currentActivity, TimeAtackRacing01)"));
+	}
+
+	[Fact]
+	public void ResultShowsAnInterstitialAboutOneTimeInThreeOutsideJapanese () {
+		Assert.InRange (Interstitials (SystemLanguage.English), 200, 400);
+		Assert.Equal (0, Interstitials (SystemLanguage.Japanese));
+	}
+	static int Interstitials (SystemLanguage language) {
+		Run (language, "send Buttons Play", "wait 1");
+		GameObject result = GameObject.Find ("Camera").GetComponent<GameManager> ().resultCanvas;
+		for (int i = 0; i < 1000; i++) {
+			result.SetActive (true);
+			result.SetActive (false);
+		}
+		return Count ("Chartboost.showInterstitial(Default)");
+	}
+
+	[Fact]
+	public void EscapeReturnsToTheTitleWhereItOpensTheExitPopupWhoseCallbackQuits () {
+		Race (SystemLanguage.Japanese, "key Escape", "wait 1");
+		Assert.Equal (0, Application.loadedLevel);
+		Do ("key Escape");
+		Assert.NotEqual (0, Count ("loadExitPopupAd(com.unity3d.player.UnityPlayer.currentActivity, GameFeat)"));
+		Assert.Equal (0, Count ("Application.Quit()"));
+		Do ("send GameFeat didFinishGameFeatPopup");
+		Assert.Equal (1, Count ("Application.Quit()"));
+		Run (SystemLanguage.English, "key Escape");
+		Assert.Equal (0, Count ("loadExitPopupAd"));
+	}
+
+	[Fact]
+	public void SuspendPausesTheNendIconAndResumeActivatesGameFeatAgain () {
+		Run (SystemLanguage.Japanese, "pause");
+		Assert.Equal (1, Count ("NendAdIcon.Pause()"));
+		Assert.Equal (1, Count ("activateGF"));
+		Do ("resume");
+		Assert.Equal (1, Count ("NendAdIcon.Pause()"));
+		Assert.Equal (2, Count ("activateGF"));
+	}
+
+	[Fact]
+	public void CaptureKeysSaveScreenshotsAndDDeletesOnlyClearStage () {
+		Program.Begin (SystemLanguage.English);
+		PlayerPrefs.SetInt ("ClearStage", 1);
+		PlayerPrefs.SetInt ("NO0", 5000);
+		Do ("key S", "key L", "key D");
+		Assert.Equal (1, Count ("CaptureScreenshot(captureS.png"));
+		Assert.Equal (1, Count ("CaptureScreenshot(captureL.png, 2)"));
+		Assert.Equal (0, PlayerPrefs.GetInt ("ClearStage"));
+		Assert.Equal (5000, PlayerPrefs.GetInt ("NO0"));
+	}
 }
