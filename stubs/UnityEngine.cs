@@ -301,7 +301,10 @@ public static class Host {
 	// OnTriggerEnter on the first frame two boxes overlap, OnTriggerStay on the frames after, to both.
 	static void Triggers () {
 		List<Collider> colliders = new List<Collider> ();
-		foreach (GameObject go in GameObject.all) if (go.GetComponent<Collider> () != null) colliders.Add (go.GetComponent<Collider> ());
+		foreach (GameObject go in GameObject.all) {
+			Collider collider = go.GetComponent<Collider> ();
+			if (collider != null) colliders.Add (collider);
+		}
 		HashSet<Tuple<Collider, Collider>> now = new HashSet<Tuple<Collider, Collider>> ();
 		for (int i = 0; i < colliders.Count; i++) {
 			for (int j = i + 1; j < colliders.Count; j++) {
