@@ -9,11 +9,12 @@ public class Coin : MonoBehaviour {
     {
         // Starts disabled so Update only spins the coin while some camera can see it.
         this.enabled = false;
+        // Found here, as trigger messages also reach a coin that was never seen and so never started.
+        gamemanager = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<GameManager>();
     }
 
 	// Use this for initialization
 	void Start () {
-        gamemanager = GameObject.FindGameObjectWithTag("MainCamera").GetComponent<GameManager>();
         cointransform = this.transform;
 	}
 	

@@ -42,9 +42,7 @@ public class GameFeat : MonoBehaviour {
 
     void Update()
     {
-        // GetKey fires on every frame the key is held, so a single press can trigger the handler
-        // repeatedly.
-        if (Input.GetKey(KeyCode.Escape))
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             // Back on the title scene opens the exit popup; in any other scene it returns to the
             // title.

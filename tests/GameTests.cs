@@ -188,8 +188,13 @@ public class GameTests {
 
 	[Fact]
 	public void EscapeReturnsToTheTitleWhereItOpensTheExitPopupWhoseCallbackQuits () {
-		Race (SystemLanguage.Japanese, "key Escape", "wait 1");
+		Race (SystemLanguage.Japanese);
+		Input.keys.Add (KeyCode.Escape);
+		Do ("wait 3");
+		Input.keys.Clear ();
+		Do ("wait 1");
 		Assert.Equal (0, Application.loadedLevel);
+		Assert.Equal (0, Count ("loadExitPopupAd"));
 		Do ("key Escape");
 		Assert.NotEqual (0, Count ("loadExitPopupAd(com.unity3d.player.UnityPlayer.currentActivity, GameFeat)"));
 		Assert.Equal (0, Count ("Application.Quit()"));
