@@ -48,7 +48,7 @@ public class GameFeat : MonoBehaviour {
             // title.
             if (Application.loadedLevel == 0)
             {
-                loadExitPoupGF();
+                loadExitPopupGF();
             }
             else
             {
@@ -67,14 +67,14 @@ public class GameFeat : MonoBehaviour {
     }
 
     //戻るボタンでPOPUP表示
-    private void loadExitPoupGF()
+    private void loadExitPopupGF()
     {
-        AndroidJavaClass _unity_player = new AndroidJavaClass("jp.basicinc.gamefeat.android.unity.GameFeatUnityPlugin");
-        AndroidJavaClass _activity_class = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        AndroidJavaObject _activity = _activity_class.GetStatic<AndroidJavaObject>("currentActivity");
+        AndroidJavaClass _plugin = new AndroidJavaClass("jp.basicinc.gamefeat.android.unity.GameFeatUnityPlugin");
+        AndroidJavaClass _unity_player = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        AndroidJavaObject _activity = _unity_player.GetStatic<AndroidJavaObject>("currentActivity");
         // The plugin calls back by message to the GameObject with this name, so
         // didFinishGameFeatPopup must keep that name.
-        _unity_player.CallStatic("loadExitPopupAd", _activity, this.name);
+        _plugin.CallStatic("loadExitPopupAd", _activity, this.name);
     }
 
     //戻るボタンを押した時ポップアップが表示され、終了した際に呼ばれるメソッド
