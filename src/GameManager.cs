@@ -90,10 +90,9 @@ public class GameManager : MonoBehaviour {
 	public static string TimeFormat(int time)
 	{
 		float preformat = time/1000f;
-		string disp = string.Format("{0:00}：{1:00}：{2:00}"
+		return string.Format("{0:00}：{1:00}：{2:00}"
 									, Mathf.Floor(preformat / 60)
 									, Mathf.Floor(preformat % 60)
 									, Mathf.Floor((preformat % 1) * 100));
-		return disp;
 	}
 }

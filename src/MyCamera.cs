@@ -18,11 +18,10 @@ public class MyCamera : MonoBehaviour {
 	void Start () 
 	{
         // Fixed start pose close to the player's start so the camera opens behind the car.
-        Vector3 position = new Vector3(269f, 1.2f, 381f);
+        this.transform.position = new Vector3(269f, 1.2f, 381f);
 		//見たい場所を上に
 		GameObject go_player = GameObject.FindGameObjectWithTag("car");
         playerscript = go_player.GetComponent<Player>();
-        this.transform.position = position;
 		playerPos = go_player.transform;
 
 		cameratransform = this.transform;

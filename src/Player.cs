@@ -8,9 +8,8 @@ public class Player : MonoBehaviour {
 
     // Use this for initialization
     void Start () {
-        Vector3 position = new Vector3(269f, 0.4f, 384f);
         speed = 0;
-        this.transform.position = position;
+        this.transform.position = new Vector3(269f, 0.4f, 384f);
         playertransform = this.transform;
 
     }
